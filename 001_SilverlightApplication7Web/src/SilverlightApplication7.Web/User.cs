@@ -1,0 +1,7 @@
+using System.Web;
+using System.Web.Ria.ApplicationServices;
+
+namespace SilverlightApplication7.Web {
+    public class User : UserBase {
+    }
+}
