@@ -55,7 +55,7 @@ namespace System.Windows
         internal void OnUnhandledException(Exception exception)
         {
             var e = new ApplicationUnhandledExceptionEventArgs(exception);
-            this.UnhandledException(this, e);
+            this.UnhandledException?.Invoke(this, e);
             if (!e.Handled)
             {
                 throw exception;

@@ -45,9 +45,6 @@ namespace System.Windows
                     ((FrameworkElement)target).Name = attribute.Value;
                     root.GetType().GetField(attribute.Value, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(root, target);
                 }
-                else if (attribute.Name.Namespace != XNamespace.None)
-                {
-                }
                 else if (e != null)
                 {
                     e.AddEventHandler(target, Delegate.CreateDelegate(e.EventHandlerType, root, attribute.Value));

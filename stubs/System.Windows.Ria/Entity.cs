@@ -1,5 +1,4 @@
 // Stand-in for WCF RIA Services' (July 2009 preview) client entities: Entity, and the sets that a DomainContext keeps them in.
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
@@ -43,32 +42,23 @@ namespace System.Windows.Ria
 
     public abstract class EntitySet
     {
-        internal readonly List<Entity> Entities = new List<Entity>();
+        private readonly List<Entity> entities = new List<Entity>();
 
         // A loaded entity joins the set, unless one of the same identity is there already: that one is kept.
         internal Entity Attach(Entity entity)
         {
-            Entity current = this.Entities.FirstOrDefault(e => Equals(e.GetIdentity(), entity.GetIdentity()));
+            Entity current = this.entities.FirstOrDefault(e => Equals(e.GetIdentity(), entity.GetIdentity()));
             if (current != null)
             {
                 return current;
             }
-            this.Entities.Add(entity);
+            this.entities.Add(entity);
             return entity;
         }
     }
 
-    public sealed class EntitySet<T> : EntitySet, IEnumerable<T> where T : Entity
+    public sealed class EntitySet<T> : EntitySet where T : Entity
     {
-        public IEnumerator<T> GetEnumerator()
-        {
-            return this.Entities.Cast<T>().GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
-        }
     }
 
     public abstract class EntityContainer
